@@ -705,5 +705,19 @@ namespace Multex
 				view_settings.ImageSettings = formImageSettings.ImageSettings;
 			}
 		}
+
+		/// <summary>
+		/// F1 opens the help file here: under Mono, helpProvider1 only shows a help string, and
+		/// the help viewer opens no topic.
+		/// </summary>
+		protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
+		{
+			if (keyData == Keys.F1)
+			{
+				Help.ShowHelp(this, helpProvider1.HelpNamespace);
+				return true;
+			}
+			return base.ProcessCmdKey(ref msg, keyData);
+		}
 	}
 }

@@ -415,6 +415,7 @@ namespace Multex
 			{
 				this.init_colors();
 				this.load_settings_post_proc();
+				this.Refresh();
 			}
 		}
 
@@ -448,6 +449,7 @@ namespace Multex
 
 		private void clear_answer()
 		{
+			this.labelAnswer.Text = "";
 		}
 
 		private void buttonCreateProblem_Click(object sender, System.EventArgs e)
@@ -570,6 +572,19 @@ namespace Multex
 		private void menuItemHelp_Click(object sender, System.EventArgs e)
 		{
 			help();
+		}
+
+		/// <summary>
+		/// F1 opens the help file here: under Mono, helpProvider1 only shows a help string.
+		/// </summary>
+		protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
+		{
+			if (keyData == Keys.F1)
+			{
+				help();
+				return true;
+			}
+			return base.ProcessCmdKey(ref msg, keyData);
 		}
 	}
 }
