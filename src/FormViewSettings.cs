@@ -704,6 +704,7 @@ namespace Multex
 				// independent of this dialog's OK or Cancel.
 				view_settings.ImageSettings = formImageSettings.ImageSettings;
 			}
+			formImageSettings.Dispose();
 		}
 
 		/// <summary>
